@@ -4,7 +4,7 @@ using Xunit;
 public class quit_and_ads_tests : scene_test {
 
 	[Fact]
-	public void escape_closes_settings_then_level_then_mission_selection_else_toggles_quit () {
+	public void escape_closes_settings_level_or_mission_selection_else_toggles_quit () {
 		launch ();
 		press ("settings_btn");
 		escape ();

@@ -19,7 +19,6 @@ public class scene_test {
 		Host.log.Clear ();
 		purchase_succeeded.should_show_ads = true;
 		GameManager.level_no = 0;
-		GameManager1.isSoundMute = GameManager1.isMusicMute = false;
 		Screen.width = 1280;
 		Screen.height = 800;
 		Screen.sleepTimeout = 0;
