@@ -326,9 +326,9 @@ public class main_menu : MonoBehaviour {
 				if (is_mission_selection) {
 					GUI.DrawTexture (new Rect (0, 0, native_width,native_height), mission_selection_bg);
 					for (int i = 0; i < mission_selection_btnR.Length; i++) {
-						// Mission i opens once levels_unlocked exceeds i*10. For example,
-						// levels_unlocked 11 opens missions 0 and 1.
-						if (levels_unlocked > (i*10)) {
+						// Mission i opens with its first level, once levels_unlocked exceeds i*15.
+						// For example, levels_unlocked 16 opens missions 0 and 1.
+						if (levels_unlocked > (i*15)) {
 							if (GUI.Button (mission_selection_btnR [i], "", mission_selection_btn [i])) {
 								Camera.main.SendMessage ("Click");
 								selected_mission = i;

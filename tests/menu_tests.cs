@@ -15,6 +15,14 @@ public class menu_tests : scene_test {
 	}
 
 	[Fact]
+	public void a_mission_stays_locked_until_its_first_level_opens () {
+		PlayerPrefs.SetInt ("levels_unlocked", 15);
+		launch ();
+		press ("play_btn");
+		Assert.False (drawn ("button mission_selection_btn_1"));
+	}
+
+	[Fact]
 	public void level_16_of_the_second_mission_loads_gameplay_and_a_locked_level_does_nothing () {
 		PlayerPrefs.SetInt ("levels_unlocked", 20);
 		launch ();
