@@ -152,7 +152,7 @@ public class main_menu : MonoBehaviour {
 	}
 
 	void Start () {
-		Screen.sleepTimeout = ((int) SleepTimeout.NeverSleep);
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		store_script = gameObject.GetComponent <store> ();
 		// On first run only level 1 is unlocked.
 		if (!PlayerPrefs.HasKey("levels_unlocked")) {
@@ -431,8 +431,7 @@ public class main_menu : MonoBehaviour {
 	IEnumerator load_level()
 	{
 		// The scene named "GamePlay" must be in the build for this load to find it.
-		AsyncOperation async = Application.LoadLevelAsync("GamePlay");
-		yield return async;
+		yield return Application.LoadLevelAsync("GamePlay");
 	}
 
 	public void get_shield_count_array()
