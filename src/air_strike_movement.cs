@@ -85,13 +85,13 @@ public class air_strike_movement : MonoBehaviour {
 			}
 		}
 		
-		GameObject[] enemy_infantry = GameObject.FindGameObjectsWithTag ("Enemy");
+		GameObject[] bigger_enemies = GameObject.FindGameObjectsWithTag ("Enemy");
 
-		if (enemy_infantry.Length > 0) {
+		if (bigger_enemies.Length > 0) {
 			
-			foreach (GameObject bigger_objects in enemy_infantry) {
+			foreach (GameObject bigger_enemy in bigger_enemies) {
 				
-				bigger_objects.SendMessage("damage", 1000);
+				bigger_enemy.SendMessage("damage", 1000);
 			}
 		}
 	}
